@@ -31,6 +31,7 @@ public class Player : MonoBehaviour {
     public float magnittime;
     private float ShootTime = 3;
     private float speed5;
+    public GameObject FireBall;
 
 	// Use this for initialization
 	void Start () {
@@ -108,6 +109,14 @@ public class Player : MonoBehaviour {
     public void UnSpeedUp()
     {
         SpeedUpflag = false;
+    }
+
+    /// <summary>
+    /// The fire button: a FireBall starts from the player's collider and flies down its lane.
+    /// </summary>
+    public void Shoot()
+    {
+        Instantiate(FireBall, collider.transform.position, collider.transform.rotation);
     }
 
     void Move(float speed) { 

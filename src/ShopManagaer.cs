@@ -59,9 +59,10 @@ public class ShopManagaer : MonoBehaviour
         CurrentPur[NumberPur] = true;
 
 
-        // The first car always counts as owned and unlocked. Both arrays are written to DataBase
-        // right away, because Next and Previous reload them from there rather than using these
-        // fields.
+        // The cars bought before are read back (a first run has none), and the first car always
+        // counts as owned and unlocked. Both arrays are written to DataBase right away, because
+        // Next and Previous reload them from there rather than using these fields.
+        DataBase.GetBoolArray("BuyStatus").CopyTo(BuyStatus, 0);
         BuyStatus[0] = true;
         BuyAvalible[0] = true;
 

@@ -59,8 +59,9 @@ public class ShopManagaer1 : MonoBehaviour
 		CurrentPur [NumberPur] = true;
 
 
-		// The first item is always owned, and this is saved at once because Next and Previous
-		// reload from DataBase.
+		// The items bought before are read back (a first run has none), the first item is always
+		// owned, and this is saved at once because Next and Previous reload from DataBase.
+		DataBase.GetBoolArray ("BuyStatus1").CopyTo (BuyStatus, 0);
 		BuyStatus [0] = true;
 		BuyAvalible [0] = true;
 
