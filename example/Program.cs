@@ -7,7 +7,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The host's part: registers the scenes, loads Menu, and turns typed commands into the presses,
-/// keys, tilt and frames that a device would give, until quit or the end of input.
+/// keys, tilt and frames that a device would give, until quit or the end of input. A click or a
+/// load is followed by one frame, as on a device, where the screen keeps running.
 /// </summary>
 public static class Program
 {
@@ -21,6 +22,7 @@ public static class Program
         PlayerPrefs.FilePath = args.Length > 0 ? args[0] : "playerprefs.txt";
         Scenes.Register();
         Application.LoadLevel("Menu");
+        Engine.Step(1);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -61,7 +63,10 @@ public static class Program
                 if (target == null)
                     Console.WriteLine("No object named " + w[1]);
                 else
+                {
                     target.SendMessage(w[2], w.Count > 3 ? w[3] : null);
+                    Engine.Step(1);
+                }
                 break;
             case "key":
                 Input.SetKey(w[1], true);
@@ -93,6 +98,7 @@ public static class Program
                 break;
             case "load":
                 Application.LoadLevel(w[1]);
+                Engine.Step(1);
                 break;
             case "show":
                 if (w.Count > 1)

@@ -18,7 +18,7 @@ namespace UnityEngine
 
         internal abstract Vector3 Extents();
 
-        internal void Bounds(out Vector3 min, out Vector3 max)
+        public void Bounds(out Vector3 min, out Vector3 max)
         {
             Vector3 c = transform.position + transform.rotation * center;
             min = c - Extents();
