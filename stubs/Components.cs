@@ -18,7 +18,7 @@ namespace UnityEngine
 
         internal abstract Vector3 Extents();
 
-        public void Bounds(out Vector3 min, out Vector3 max)
+        internal void Bounds(out Vector3 min, out Vector3 max)
         {
             Vector3 c = transform.position + transform.rotation * center;
             min = c - Extents();
@@ -104,7 +104,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
         [NonSerialized] public bool isPlaying;
 
