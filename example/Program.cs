@@ -125,7 +125,13 @@ public static class Program
         Console.WriteLine(Engine.Path(o) + ": active " + o.activeInHierarchy + ", position " + o.transform.position + ", rotation " + o.transform.rotation.eulerAngles);
         Renderer r = o.GetComponent<Renderer>();
         if (r != null)
-            Console.WriteLine("  material: " + r.material);
+            Console.WriteLine("  renderer: enabled " + r.enabled + ", material: " + r.material);
+        Text t = o.GetComponent<Text>();
+        if (t != null)
+            Console.WriteLine("  text: \"" + t.text + "\", colour " + t.color);
+        Image i = o.GetComponent<Image>();
+        if (i != null)
+            Console.WriteLine("  image: colour " + i.color + ", fillAmount " + i.fillAmount);
         AudioSource a = o.GetComponent<AudioSource>();
         if (a != null)
             Console.WriteLine("  audio: playing " + a.isPlaying + ", volume " + a.volume);

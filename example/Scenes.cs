@@ -60,10 +60,13 @@ public static class Scenes
         GameObject cam = Make("Main Camera", null, 413, -96, 400);
         cam.AddComponent<Camera>();
         cam.AddComponent<CameraMenu>();
-        cam.AddComponent<MenuManager>().camera = cam;
+
+        GameObject manager = Make("Menu Manager", null, 413, -96, 400);
+        manager.AddComponent<Camera>();
+        manager.AddComponent<MenuManager>().camera = manager;
 
         GameObject music = Make("Music", null);
-        music.AddComponent<AudioSource>();
+        music.AddComponent<AudioSource>().Play();
         music.AddComponent<BackgroundMusic>();
 
         Shop(Make("Car Shop", null).AddComponent<ShopManagaer>(), Prefabs(prefabs, "Car", 6));

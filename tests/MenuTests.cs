@@ -186,14 +186,12 @@ public class MenuTests
         Click("Main Camera", "MainMenu", 100);
         Assert.Equal(400, cam.position.z, 1);
 
-        // MenuManager's ToShop alone, with CameraMenu off.
-        Get<CameraMenu>("Main Camera").enabled = false;
-        Click("Main Camera", "ToShop", 1000);
-        Assert.Equal(-1023.1f, cam.position.x, 0);
-        Get<CameraMenu>("Main Camera").enabled = true;
-        Get<MenuManager>("Main Camera").enabled = false;
         Click("Main Camera", "ToShop", 100);
         Assert.Equal(438.6f, cam.position.x, 1);
+
+        // MenuManager's ToShop moves its own camera.
+        Click("Menu Manager", "ToShop", 1000);
+        Assert.Equal(-1023.1f, Find("Menu Manager").transform.position.x, 0);
     }
 
     [Fact]
@@ -201,6 +199,7 @@ public class MenuTests
     {
         Load("Menu");
         GameObject music = Find("Music");
+        Assert.True(music.GetComponent<AudioSource>().isPlaying);
         Reload("Game");
         Reload("Menu");
         Assert.Same(music, Assert.Single(Named("Music")));

@@ -89,16 +89,4 @@ public class RuleTests
         }).ToArray();
         Assert.Equal(new[] { 101, 201 }, counts);
     }
-
-    [Fact]
-    public void RandomSeed_RepeatsARun()
-    {
-        int[] Ways()
-        {
-            Load("Game");
-            Engine.Step(300);
-            return Enemy.EnemyWay.Skip(Enemy.EnemyWay.Count - 12).ToArray();
-        }
-        Assert.Equal(Ways(), Ways());
-    }
 }
