@@ -72,7 +72,7 @@ public class Enemy : MonoBehaviour
 		// Eases back toward 6 after WayCheck sets 12, so turns snap quickly, then settle.
 		EnemyControl = Mathf.Lerp (EnemyControl, 6, Time.deltaTime);
 		speed = Mathf.Lerp (speed, speed3, Time.deltaTime);
-		if (Player.flagDie == false || flagPause == true)
+		if (Player.flagDie == false && flagPause == false)
 	    {
 		// Only a running enemy advances; ragdolled ones stay put until EnemyRes.
 		if(flagEnemyRun)
@@ -108,7 +108,7 @@ public class Enemy : MonoBehaviour
 	
 	void Move (float speed)
 	{
-		if (Player.flagDie == false || flagPause == false)
+		if (Player.flagDie == false && flagPause == false)
 		{
 		transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z + speed);
 		}
@@ -137,7 +137,7 @@ public class Enemy : MonoBehaviour
 		if (flagEnemyRag)
 		{
 			enemy.SetActive(false);
-			// A ragdoll is only spawned near the player; flagasd records it so EnemyRes hides only
+			// A ragdoll is only spawned near the player; flagasd records it so EnemyRes removes only
 			// one that exists.
 			if (transform.position.z > player.transform.position.z - 20)
 			{
@@ -176,7 +176,7 @@ public class Enemy : MonoBehaviour
 		enemy.SetActive(true);
 		if (flagasd)
 		{
-		Rag.SetActive(false);
+		Destroy(Rag);
 		flagasd = false;
 		}
 		// Respawn resets x and y to 0 and puts the enemy 50 units back.

@@ -6,7 +6,7 @@ public class Finish : MonoBehaviour
 	GameObject player;
 	
 	int stars;
-	int[] StarsMass = new int[15];
+	int[] StarsMass = new int[16];
 	
 	// Use this for initialization
 	void Start () 
@@ -42,7 +42,8 @@ public class Finish : MonoBehaviour
 				ui.Complete (false, stars);	
 			}
 			Debug.Log ("CurrentLevel:" + MApplication.CurrentLevel);
-			// CurrentLevel must be 0 to 14; the other saved entries are whatever StarsMass holds.
+			// Levels run from 1 to 15; the stars saved for the other levels are read back first.
+			DataBase.GetIntArray ("Stars").CopyTo (StarsMass, 0);
 			StarsMass [MApplication.CurrentLevel] = stars;
 			DataBase.SetIntArray (StarsMass, "Stars");
 			Debug.Log ("Checked! " + stars);

@@ -127,7 +127,7 @@ public class Generator_v2 : MonoBehaviour
         if (BarCount > 200 - lv) {
             if (BarSpawn) {
                 BarLenght += 177.39f;
-                Barroot = new Quaternion(0, 0, 0, 0);
+                Barroot = Quaternion.identity;
                 GameObject instance = Instantiate(Finish, new Vector3(BarposX, BarposY, BarposZ + BarLenght), Barroot) as GameObject;
                 BarSpawn = false;
             }

@@ -32,9 +32,9 @@ public class LoadSceneButtonController : MonoBehaviour {
 		GameScore = PlayerPrefs.GetInt("Score");
 		Debug.Log("GameScore" + GameScore);
 		// Inserts GameScore into the descending table, shifting lower entries down and dropping
-		// the old fifth; ties place the new score higher. With 90,70,50,30,10 and 60, the table
-		// becomes 90,70,60,50,30.
-		if (GameScore >= s5) {
+		// the old fifth; a score already on it is not put in again. With 90,70,50,30,10 and 60,
+		// the table becomes 90,70,60,50,30.
+		if (GameScore >= s5 && GameScore != s1 && GameScore != s2 && GameScore != s3 && GameScore != s4 && GameScore != s5) {
 			if (GameScore >= s4) {
 				if (GameScore >= s3) {
 					if (GameScore >= s2) {

@@ -59,7 +59,7 @@ public class Player : MonoBehaviour {
 	
 	void FixedUpdate () {
         camera.transform.position = playerObj.transform.position;
-        camera.transform.rotation = new Quaternion(0, 0, 0, 0);
+        camera.transform.rotation = Quaternion.identity;
         if (!flagDie && flagRun)
         {
             // Control is an int, so Control / 10 is integer division before scaling by tilt; 100
@@ -67,10 +67,10 @@ public class Player : MonoBehaviour {
             transform.Rotate(0, 0, Input.acceleration.x * Control / 10);
             speed3 = Mathf.Lerp(speed3, 1 - (speed2), Time.deltaTime);
             if (!flagDie)
-                transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed3 + PrefSpeed / 100);
+                transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed3 + PrefSpeed / 100f);
 
             if (SpeedUpflag && !flagDie)
-                transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed3 + Nitro / 43);
+                transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed3 + Nitro / 43f);
 
 
             if (Input.GetKey("left"))
@@ -162,7 +162,7 @@ public class Player : MonoBehaviour {
             // The ragdoll prefab is chosen by the stored "Pur1" index, which must lie within
             // PlayerRag.
             var ragdoll = Instantiate(PlayerRag[PlayerPrefs.GetInt("Pur1")], playerObj.transform.position, playerObj.transform.rotation) as GameObject;
-            CopyTransformsRecurse(camera.transform, ragdoll);
+            CopyTransformsRecurse(playerObj.transform, ragdoll);
             Destroy(ragdoll, 2f);
             Invoke("SpeedRun", 6);
             Invoke("Restart", 2);

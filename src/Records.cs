@@ -26,8 +26,8 @@ public class Records : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Runs every frame until a score has been inserted; if the score beats no entry, it keeps
-        // rewriting the same values.
+        // Runs every frame until a score has been inserted; if the score beats no entry or is on
+        // the board already, it keeps rewriting the same values.
         if (flagRec)
         {
             SetRecords();
@@ -46,9 +46,9 @@ public class Records : MonoBehaviour {
             GameScore = PlayerPrefs.GetInt("Score");
             Debug.Log("GameScore" + GameScore);
             // Finds the highest slot the score reaches and shifts lower entries down one; with 50,
-            // 40, 30, 20, 10 and score 35, the board becomes 50, 40, 35, 30, 20. Ties place the
-            // new score above the old one.
-            if (GameScore >= s5)
+            // 40, 30, 20, 10 and score 35, the board becomes 50, 40, 35, 30, 20. A score already
+            // on the board, put there by a scene button, is not put in again.
+            if (GameScore >= s5 && GameScore != s1 && GameScore != s2 && GameScore != s3 && GameScore != s4 && GameScore != s5)
             {
                 if (GameScore >= s4)
                 {

@@ -30,14 +30,14 @@ public class ShopManagaer : MonoBehaviour
     public GameObject I_Lock;
 
     #region RotCar
-    private Rect RotArea = new Rect(Screen.width / 2, 0, Screen.width , Screen.height);
+    private Rect RotArea;
     Vector2 startPos, currentPos, prePos;
     private bool flagBordRot;
     #endregion
     int ShopPer, SelectedShop;
     void Start()
     {
- 
+        RotArea = new Rect(Screen.width / 2, 0, Screen.width , Screen.height);
         // Money and the saved selection are read before anything is built, because later steps
         // index arrays with them.
         Money = PlayerPrefs.GetInt("Score");
@@ -92,7 +92,6 @@ public class ShopManagaer : MonoBehaviour
         {
             score = PlayerPrefs.GetInt("Score");
         }
-		score = 10000;
 
         Debug.Log("Score: " + score);
         for (int i = 0; i < Shops.Length; i++)
@@ -157,7 +156,7 @@ public class ShopManagaer : MonoBehaviour
 
         #region RotCar
         // A drag only starts rotating when the press falls inside RotArea, the right half of the
-        // screen. The rect is built from the screen size at the time the component is created.
+        // screen. The rect is built from the screen size when the shop starts.
         if (Input.GetMouseButtonDown(0))
         {
 			startPos = Input.mousePosition;
@@ -326,7 +325,8 @@ public class ShopManagaer : MonoBehaviour
         //купили/нет
 		if (BuyStatus[CurrentShop])
 		{
-            // Selecting an owned car costs nothing. Money is only saved back again.
+            // Selecting an owned car costs nothing. Money is only saved back again, and the car's
+            // stats are saved for the race.
             GetComponent<AudioSource>().Play();
 
             // Exactly one entry of CurrentPur is true at a time.
@@ -348,6 +348,9 @@ public class ShopManagaer : MonoBehaviour
 			NumberPur = CurrentShop;
 			PlayerPrefs.SetInt ("Pur", NumberPur);
             PlayerPrefs.SetInt("Score", Money);
+            PlayerPrefs.SetInt("ShopSpeed", Speed);
+            PlayerPrefs.SetInt("ShopControl", Control);
+            PlayerPrefs.SetInt("ShopNitro", Nitro);
 
             DataBase.SetBoolArray(BuyAvalible, "BuyAvalible");
             DataBase.SetBoolArray(BuyStatus, "BuyStatus");
@@ -386,8 +389,7 @@ public class ShopManagaer : MonoBehaviour
             DataBase.SetBoolArray(BuyAvalible, "BuyAvalible");
             DataBase.SetBoolArray(BuyStatus, "BuyStatus");
             DataBase.SetBoolArray(CurrentPur, "CurrentPur");
-            // These stats are saved only when buying. Selecting an owned car leaves the last
-            // bought car's values in place.
+            // The bought car's stats are saved, as they are when an owned car is selected.
             PlayerPrefs.SetInt("ShopSpeed", Speed);
             PlayerPrefs.SetInt("ShopControl", Control);
             PlayerPrefs.SetInt("ShopNitro", Nitro);

@@ -36,14 +36,14 @@ public class ShopManagaer1 : MonoBehaviour
 	public GameObject I_Lock;
 
 	#region	RotCar
-	private Rect RotArea = new Rect(Screen.width / 2, 0, Screen.width , Screen.height);
+	private Rect RotArea;
 	Vector2 startPos, currentPos, prePos;
 	private bool flagBordRot;
 	#endregion
 	int ShopPer, SelectedShop;
 	void Start()
 	{
-
+		RotArea = new Rect(Screen.width / 2, 0, Screen.width , Screen.height);
 		Money = PlayerPrefs.GetInt ("Score");
 		// массив машин в магазине
 		SceneShops = new GameObject[Shops.Length];
@@ -84,7 +84,6 @@ public class ShopManagaer1 : MonoBehaviour
 		if(PlayerPrefs.GetInt ("Score") >score){
 			score = PlayerPrefs.GetInt ("Score");
 		}
-		score = 10000;
 
 		Debug.Log ("Score: " + score);
 		for (int i = 0; i < Shops.Length; i++) {

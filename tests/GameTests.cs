@@ -59,20 +59,20 @@ public class GameTests
     [Fact]
     public void Running_MovesByTheBoughtCarsStatsAndSteersByKeysAndTilt()
     {
-        Load("Game", ("ShopSpeed", 100), ("ShopControl", 60), ("ShopNitro", 50));
+        Load("Game", ("ShopSpeed", 60), ("ShopControl", 60), ("ShopNitro", 50));
         Engine.Step(50);
         Transform p = P.transform;
         float z = p.position.z;
         Engine.Step(1);
-        Assert.Equal(P.speed3 + 1, p.position.z - z, 3);
+        Assert.Equal(P.speed3 + 0.6f, p.position.z - z, 3);
         Click("Player", "SpeedUp");
         z = p.position.z;
         Engine.Step(1);
-        Assert.Equal(2 * P.speed3 + 2, p.position.z - z, 3);
+        Assert.Equal(2 * P.speed3 + 0.6f + 50 / 43f, p.position.z - z, 3);
         Click("Player", "UnSpeedUp");
         z = p.position.z;
         Engine.Step(1);
-        Assert.Equal(P.speed3 + 1, p.position.z - z, 3);
+        Assert.Equal(P.speed3 + 0.6f, p.position.z - z, 3);
 
         Input.SetKey("left", true);
         Engine.Step(2);
@@ -112,8 +112,8 @@ public class GameTests
         P.transform.rotation = kill.transform.rotation;
         P.transform.position = Z(kill.transform.position.z + 10);
         BonusGameManager.UnDie = false;
-        float crashZ = P.transform.position.z;
         string said = Output(() => Engine.Step(1));
+        float crashZ = P.transform.position.z;
         Assert.False(coin);
         Assert.Contains("Handheld.Vibrate", said);
         Assert.False(P.playerObj.active);
@@ -131,8 +131,8 @@ public class GameTests
                 blinks++;
             shown = P.playerObj.active;
         }
-        // Eased toward 30 units behind while it runs on again.
-        Assert.InRange(crashZ - least, 5, 30);
+        // Eased toward 30 units behind while it runs on again at its car's speed.
+        Assert.InRange(crashZ - least, 0.1f, 30);
         Assert.InRange(blinks, 9, 11);
         Assert.InRange(frames, 90, 130);
     }
@@ -167,6 +167,13 @@ public class GameTests
         blu.transform.position = Z(P.transform.position.z - 30);
         Engine.Step(1);
         Assert.False(blu.Mesh.GetComponent<SkinnedMeshRenderer>().enabled);
+
+        // A pause holds the racers where they are.
+        Enemy.flagPause = true;
+        Transform yel = Find("YEL Racer").transform;
+        float z = yel.position.z;
+        Engine.Step(1);
+        Assert.Equal(z, yel.position.z);
     }
 
     [Fact]
@@ -180,7 +187,7 @@ public class GameTests
         P.transform.position = Z(100);
         Engine.Step(1);
         Assert.Equal("YOU", Text("Standings/1st Name"));
-        Assert.Equal("100", Text("Standings/1st Distance"));
+        Assert.Equal(Mathf.RoundToInt(P.transform.position.z).ToString(), Text("Standings/1st Distance"));
         Assert.Equal(new Color(255, 0, 0), Get<Text>("Standings/1st Name").color);
         Assert.Equal("GRE", Text("Standings/2nd Name"));
     }
@@ -203,7 +210,7 @@ public class GameTests
         Engine.Step(1);
         Assert.True(near.transform.position.z < z + 14);
         Assert.Equal(z + 40, far.transform.position.z, 3);
-        Engine.Step(30);
+        Engine.Step(10);
         Assert.False(near);
         Assert.Equal(2, Score.score);
     }
@@ -255,6 +262,7 @@ public class GameTests
         Load("Game");
         GameObject blu = Find("BLU Racer");
         P.transform.rotation = blu.transform.rotation;
+        blu.transform.position = Z(P.collider.transform.position.z + 12);
         Click("Player", "Shoot", 3);
         Assert.False(blu);
         Assert.Equal(50, Score.score);
@@ -264,9 +272,9 @@ public class GameTests
         Assert.NotNull(Find("YEL Racer"));
     }
 
-    static string FinishIn(int racersAhead, float stopped = 0)
+    static string FinishIn(int racersAhead, float stopped = 0, int level = 1, params (string key, int value)[] prefs)
     {
-        Load("Game");
+        LoadAt(level, "Game", prefs);
         float finish = RunToFinish();
         string[] racers = { "BLU Racer", "YEL Racer", "GRE Racer" };
         for (int i = 0; i < 3; i++)
@@ -288,6 +296,10 @@ public class GameTests
         Assert.Equal(z, blu.position.z);
         Assert.False(blu.GetComponent<Enemy>().enabled);
         Assert.Equal(playerZ, P.transform.position.z);
+
+        // The last level saves its stars too, and those of the other levels stay.
+        Assert.Equal("3", FinishIn(0, 0, 15, ("Starslength", 15), ("Stars3", 3)));
+        Assert.Equal(new[] { 3, 3 }, new[] { 3, 15 }.Select(i => DataBase.GetIntArray("Stars")[i]));
     }
 
     [Fact]

@@ -20,8 +20,7 @@ public class MenuTests
 
         Click("Car Shop", "Previous", 1);
         Click("Car Shop", "Buy", 1);
-        Assert.Equal(0, PlayerPrefs.GetInt("Pur"));
-        Assert.Equal(500, PlayerPrefs.GetInt("Score"));
+        Assert.Equal(new[] { 500, 0, 50, 50, 40 }, new[] { "Score", "Pur", "ShopSpeed", "ShopControl", "ShopNitro" }.Select(PlayerPrefs.GetInt));
 
         // A drag on the right half of the screen turns the shown car; one on the left half does not.
         Transform car = Find("Car Shop/Items/Car 1(Clone)").transform;
@@ -69,6 +68,14 @@ public class MenuTests
         Assert.Equal("499", Text("Car Shop/Money"));
         Assert.Equal("Available", Text("Car Shop/Status"));
         Assert.Equal(0, PlayerPrefs.GetInt("Pur"));
+
+        // The third car and item unlock at a saved score of 100.
+        Load("Menu", ("Score", 60));
+        Click("Car Shop", "Next");
+        Click("Car Shop", "Next");
+        Click("Player Shop", "Next");
+        Click("Player Shop", "Next", 1);
+        Assert.Equal(new[] { "Not Available", "Not Available" }, new[] { "Car Shop/Status", "Player Shop/Status" }.Select(Text));
 
         // Browsing reads the locks back from DataBase.
         Load("Menu", ("Score", 5000));
@@ -165,9 +172,11 @@ public class MenuTests
         Assert.Equal(new[] { 90, 80, 70, 50, 30 }, Board.Select(PlayerPrefs.GetInt));
 
         MApplication.MenuState = Constants.MenuState.None;
-        Click("UI/Menu", "Click");
+        Click("UI/Menu", "Click", 1);
         Assert.Equal(Constants.MenuState.MainMenu, MApplication.MenuState);
         Assert.NotNull(Find("Car Shop"));
+        // The same score is not put on the board again, neither by the button nor by Records.
+        Assert.Equal(new[] { 90, 80, 70, 50, 30 }, Board.Select(PlayerPrefs.GetInt));
     }
 
     [Fact]
