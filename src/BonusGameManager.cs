@@ -73,15 +73,15 @@ public class BonusGameManager : MonoBehaviour {
 
                 T_Magnet.text = Magnet.ToString();
                 T_Speed.text = Speed.ToString();
-                // Invoke finds Colact by name, so renaming that method silently breaks the reset.
-                Invoke("Colact", 2);
+                // Invoke finds SpeedEnd by name, so renaming that method silently breaks the reset.
+                Invoke("SpeedEnd", 2);
 
                 Image.GetComponent<Image>().fillAmount = 0;
             }
         }
     }
 
-    void Colact()
+    void SpeedEnd()
     {
         UnDie = false;
         T_SpeedTime.enabled = false;

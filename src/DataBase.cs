@@ -24,12 +24,12 @@ public class DataBase : MonoBehaviour {
 
     public static void AddValueToIntArray(string name, int Value) {
         int[] result = DataBase.GetIntArray(name);
-        int[] newStringArray = new int[result.Length + 1];
+        int[] newIntArray = new int[result.Length + 1];
         for (int i = 0; i<result.Length; i++) {
-            newStringArray[i] = result[i];
+            newIntArray[i] = result[i];
         }
-        newStringArray[newStringArray.Length - 1] = Value;
-        DataBase.SetIntArray(newStringArray, name);
+        newIntArray[newIntArray.Length - 1] = Value;
+        DataBase.SetIntArray(newIntArray, name);
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ public class Enemy : MonoBehaviour
 	
 	public GameObject Mesh;
 	
-	bool flagasd;
+	bool flagRagSpawned;
 	
 	int SpeedControl;
 	
@@ -137,13 +137,13 @@ public class Enemy : MonoBehaviour
 		if (flagEnemyRag)
 		{
 			enemy.SetActive(false);
-			// A ragdoll is only spawned near the player; flagasd records it so EnemyRes removes only
-			// one that exists.
+			// A ragdoll is only spawned near the player; flagRagSpawned records it so EnemyRes
+			// removes only one that exists.
 			if (transform.position.z > player.transform.position.z - 20)
 			{
 				Rag = Instantiate (EnemyRag, enemy.transform.position, enemy.transform.rotation) as GameObject;
 				CopyTransformsRecurse(enemy.transform, Rag);
-				flagasd = true;
+				flagRagSpawned = true;
 			}
 			flagEnemyRun = false;
 			Invoke ("EnemyRes",2f);
@@ -174,10 +174,10 @@ public class Enemy : MonoBehaviour
 	public void EnemyRes()
 	{
 		enemy.SetActive(true);
-		if (flagasd)
+		if (flagRagSpawned)
 		{
 		Destroy(Rag);
-		flagasd = false;
+		flagRagSpawned = false;
 		}
 		// Respawn resets x and y to 0 and puts the enemy 50 units back.
 		transform.position = new Vector3 (0, 0, transform.position.z - 50);

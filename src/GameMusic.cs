@@ -5,14 +5,14 @@ public class GameMusic : MonoBehaviour
 	/// <summary>
 	/// Static flag outlives scene reloads, so music starts only once.
 	/// </summary>
-	public static bool flagasd = true;
+	public static bool flagFirstPlay = true;
 	// Use this for initialization
 	void Start () 
 	{
-		if (flagasd)
+		if (flagFirstPlay)
 		{
 		GetComponent<AudioSource>().Play();
-		flagasd = false;
+		flagFirstPlay = false;
 		}
 	}
 	

@@ -15,7 +15,7 @@ public class ManagerGame : MonoBehaviour
 	public Text[] FourthPlace;
 	private float p1, p2, p3;
 	public float p4;
-	private int MaxCheck;
+	private int BehindCount;
 	/// <summary>
 	/// Players index of the racer in first to fourth place.
 	/// </summary>
@@ -30,16 +30,16 @@ public class ManagerGame : MonoBehaviour
 	void Update () {
 		for (int i = 0; i < Players.Length; i++)
 		{
-			// MaxCheck ends as the number of racers strictly behind this one, so 3 means first and
+			// BehindCount ends as the number of racers strictly behind this one, so 3 means first and
 			// 0 fourth. Equal z counts for neither, so tied racers share a place.
 			for (int j = 0; j < Players.Length; j++) {
                 if (Players[i].transform.position.z > Players[j].transform.position.z){
-					MaxCheck++;
+					BehindCount++;
 				}
 			}
 			// Only counts 0 to 3 are handled; with more than four players the front racers get no
 			// place.
-			switch (MaxCheck){
+			switch (BehindCount){
 				case 0:
 					p4 = Players[i].transform.position.z;
 					q4 = i;
@@ -167,7 +167,7 @@ public class ManagerGame : MonoBehaviour
 
 			}
 			// Cleared before the next racer, since the count is a field.
-			MaxCheck = 0;
+			BehindCount = 0;
 		}
 		// Distances show as whole numbers, e.g. z of 12.6 shows 13.
 		p1 = Mathf.RoundToInt(p1);

@@ -25,7 +25,7 @@ public class Player : MonoBehaviour {
     public GameObject camera;
     public float speed3;
     public bool flagBackLerp;
-    float zxc;
+    float backLerpZ;
     public GameObject buton;
     public bool flagMagnitBonus;
     public float magnittime;
@@ -80,7 +80,7 @@ public class Player : MonoBehaviour {
                 transform.Rotate(0, 0, (Control / 10));
         }
         if (flagBackLerp) { 
-            transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y, zxc), Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y, backLerpZ), Time.deltaTime);
             // Invoke is queued on every step while the flag is set, so several BackLerpFalse calls
             // can be pending.
             Invoke("BackLerpFalse", 1.7f);
@@ -94,7 +94,7 @@ public class Player : MonoBehaviour {
                     col.GetComponentInChildren<Bonus>().gameObject.transform.position = Vector3.Lerp(col.GetComponentInChildren<Bonus>().gameObject.transform.position, collider.transform.position, Time.deltaTime*10);
                     magnittime -= Time.deltaTime;
                     if (magnittime < 0)
-                        Invoke("flagflag", 0);
+                        Invoke("MagnitBonusFalse", 0);
                 }
             }
         }
@@ -122,7 +122,7 @@ public class Player : MonoBehaviour {
     void Move(float speed) { 
         
     }
-    void flagflag()
+    void MagnitBonusFalse()
     {
         magnittime = 0;
         flagMagnitBonus = false;
@@ -140,7 +140,7 @@ public class Player : MonoBehaviour {
         act = 0;
         flagRun = true;
         playerObj.SetActive(true);
-        zxc = transform.position.z - 30;
+        backLerpZ = transform.position.z - 30;
         flagBackLerp = true;
         CurActive();
     }

@@ -216,7 +216,7 @@ public class MenuTests
         Assert.Equal(0.3f, music.GetComponent<AudioSource>().volume);
         Assert.Equal(0.3f, SoundManager.instance.GetMusicValue());
 
-        GameMusic.flagasd = true;
+        GameMusic.flagFirstPlay = true;
         Reload("Game");
         Assert.True(Get<AudioSource>("Game Music").isPlaying);
         Reload("Game");
