@@ -8,7 +8,7 @@ using UnityEngine;
 public class BarBorder : MonoBehaviour
 {
     public static int BarCount = 0;
-    public System.Collections.Generic.List<int> ListIntPrev = new System.Collections.Generic.List<int>();
+    public List<int> ListIntPrev = new List<int>();
     public GameObject[] Part; 
     public GameObject DieArea;
     private int rnddang;
@@ -53,8 +53,8 @@ public class BarBorder : MonoBehaviour
 
         // Needs at least one true entry in "Prev". With an empty list, Random.Range(0, 0) returns
         // 0 and the index throws.
-        way = ListIntPrev[UnityEngine.Random.Range(0, ListIntPrev.Count)];
-        int way3 = ListIntPrev[UnityEngine.Random.Range(0, ListIntPrev.Count)];
+        way = ListIntPrev[Random.Range(0, ListIntPrev.Count)];
+        int way3 = ListIntPrev[Random.Range(0, ListIntPrev.Count)];
 
         BonusRot = Part[way].transform.rotation;
 
@@ -89,7 +89,7 @@ public class BarBorder : MonoBehaviour
             // with Diff 0 the loop never runs. Picks can repeat.
             for (int i = 0; i < Random.Range(0, Diff * 15); i++)
             {
-                int random = ListIntPrev[UnityEngine.Random.Range(0, ListIntPrev.Count)];
+                int random = ListIntPrev[Random.Range(0, ListIntPrev.Count)];
                 Part[random].active = true;
                 PartActive[random] = true;
             }

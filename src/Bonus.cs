@@ -35,7 +35,7 @@ public class Bonus : MonoBehaviour
     {       
         Score.score++;
         GameObject audio = Instantiate(sound, this.transform.position, this.transform.rotation) as GameObject;
-        GameObject part = Instantiate(Flame, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), this.transform.rotation) as GameObject;
+        Instantiate(Flame, this.transform.position, this.transform.rotation);
 
         audio.GetComponent<AudioSource>().Play();
         flagBonus = false;          

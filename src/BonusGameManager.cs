@@ -49,7 +49,7 @@ public class BonusGameManager : MonoBehaviour {
                     flagTime = false;
                 
             speedtime -= Time.deltaTime;
-            T_SpeedTime.text = ("Undie Time: " + Mathf.Round(speedtime)).ToString();           
+            T_SpeedTime.text = "Undie Time: " + Mathf.Round(speedtime);           
         }      
     }
 

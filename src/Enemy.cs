@@ -79,8 +79,8 @@ public class Enemy : MonoBehaviour
 		{Move(1.5f - speed2);}}
 		
 		RaycastHit hit;
-		Vector3 p1 = new Vector3 (MidCheck.transform.position.x, MidCheck.transform.position.y,MidCheck.transform.position.z);
-		Vector3 p2 = new Vector3 (MidCheck2.transform.position.x, MidCheck2.transform.position.y,MidCheck2.transform.position.z);
+		Vector3 p1 = MidCheck.transform.position;
+		Vector3 p2 = MidCheck2.transform.position;
 		
 		// The ray from MidCheck toward MidCheck2 reads the lane from the Bar it hits; one time in
 		// ten a random entry of ListIntPrev is used instead.
@@ -96,12 +96,9 @@ public class Enemy : MonoBehaviour
 		// Each way step is 45 degrees of roll about z; way 2 gives 90.
 		Quaternion rotation = Quaternion.Euler (0, 0, (45 * way));
 		
-		Quaternion rotation2 = rotation;
-
-		
 		if (flagEnemyRun)
 		{
-		transform.rotation = Quaternion.Slerp (transform.rotation, rotation2, Time.deltaTime * EnemyControl);
+		transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * EnemyControl);
 		}			
 		way2 = way;
 	}
@@ -116,8 +113,8 @@ public class Enemy : MonoBehaviour
 	public void WayCheck()
 	{
 		RaycastHit hit;
-		Vector3 p1 = new Vector3 (MidCheck.transform.position.x, MidCheck.transform.position.y,MidCheck.transform.position.z);
-		Vector3 p2 = new Vector3 (MidCheck2.transform.position.x, MidCheck2.transform.position.y,MidCheck2.transform.position.z);
+		Vector3 p1 = MidCheck.transform.position;
+		Vector3 p2 = MidCheck2.transform.position;
 		
 		if (Physics.Raycast (p1, (p2 - p1),out hit, 2000f) && ((hit.collider.tag.Equals("Bar"))))
 		{

@@ -31,7 +31,7 @@ public class FireBall : MonoBehaviour
 		{
 
 			// Popup is parented to Panel at a fixed spot; each hit adds 50 points.
-			Plus = Instantiate (Plus50, new Vector3 (500, -31.4f, 0), Quaternion.Euler (0, 0, 0)) as GameObject;
+			Plus = Instantiate (Plus50, new Vector3 (500, -31.4f, 0), Quaternion.identity) as GameObject;
 			Plus.transform.parent = Panel.transform;
 			Score.score += 50;
 			

@@ -128,7 +128,7 @@ public class Generator_v2 : MonoBehaviour
             if (BarSpawn) {
                 BarLenght += 177.39f;
                 Barroot = Quaternion.identity;
-                GameObject instance = Instantiate(Finish, new Vector3(BarposX, BarposY, BarposZ + BarLenght), Barroot) as GameObject;
+                Instantiate(Finish, new Vector3(BarposX, BarposY, BarposZ + BarLenght), Barroot);
                 BarSpawn = false;
             }
         }
@@ -146,7 +146,7 @@ public class Generator_v2 : MonoBehaviour
             DangInt++;
             BonInt++;
             randomBar = Random.Range(0, Bars.Length);
-            GameObject instance = Instantiate(Bars[randomBar], new Vector3(BarposX, BarposY, BarposZ + BarLenght), Barroot) as GameObject;
+            Instantiate(Bars[randomBar], new Vector3(BarposX, BarposY, BarposZ + BarLenght), Barroot);
             BarCount++;
         }
         // DangInt counts segments since the last hazard set; with DangCo at 10, a hazard set lands
